@@ -1,0 +1,6 @@
+namespace DallaVo.Maths {
+    public interface IFixedPoint {
+        float ToFloat();
+        double ToDouble();
+    }
+}

@@ -1,0 +1,11 @@
+namespace Newtonsoft.Json
+{
+  public enum NullValueHandling
+  {
+    /// <summary>
+    /// Include is zero, so a default setting writes null values out.
+    /// </summary>
+    Include,
+    Ignore,
+  }
+}

@@ -1,0 +1,12 @@
+namespace Newtonsoft.Json.Schema
+{
+  public enum UndefinedSchemaIdHandling
+  {
+    /// <summary>
+    /// None is zero and so the default for fields of this type.
+    /// </summary>
+    None,
+    UseTypeName,
+    UseAssemblyQualifiedName,
+  }
+}
