@@ -7,6 +7,8 @@ public class FtueUiController : MonoBehaviour {
 	private UiController uiController;
 	[SerializeField]
 	private Text ftueText;
+	[SerializeField]
+	private Button closeButton;
 	private const string oneFingerRotateText = "Swipe to find the circle";
 	private const string zoomText = "Zoom to find the square";
 	private const string freeText = "Swipe. Rotate. Pinch. Zoom.";
@@ -39,7 +41,7 @@ public class FtueUiController : MonoBehaviour {
 	}
 
     void Start() {
-		
+		closeButton.onClick.AddListener(CloseFtue);
 	}
 
 	public void ChangeFtueState() {

@@ -1,0 +1,4 @@
+// The game's own namespace, which FtueUiController imports.
+namespace com.fenvilor.levity
+{
+}

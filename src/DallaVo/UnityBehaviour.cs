@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace DallaVo {
+    /// <summary>
+    /// The framework's base for every script it hosts.
+    /// </summary>
+    public class UnityBehaviour : MonoBehaviour {
+    }
+}
