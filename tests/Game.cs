@@ -26,6 +26,28 @@ namespace Tests
 
         public void Dispose() => Host.Reset();
 
+        /// <summary>
+        /// Starts with the level saved, solves the start level 0, which leads back to it, and
+        /// clicks on to it, as a returning player does.
+        /// </summary>
+        public static Game AtLevel(int level, bool play = true)
+        {
+            var game = new Game(() => PlayerPrefs.SetInt("currentLevel", level));
+            game.SolvePart();
+            game.RunUntil(() => game.State == PuzzleStateMachine.PuzzleState.InMenus, 3);
+            Assert.Equal("clicked NextLevelButton", Player.Click("NextLevelButton"));
+            Player.Frames(1);
+            if (play) game.RunUntil(() => game.State == PuzzleStateMachine.PuzzleState.Playing);
+            return game;
+        }
+
+        public void SolvePart()
+        {
+            RunUntil(() => State == PuzzleStateMachine.PuzzleState.Playing && levity.AnswerCameraManager.canComplete);
+            SteerToAnswer();
+            RunUntil(() => State != PuzzleStateMachine.PuzzleState.Playing, 10);
+        }
+
         public PuzzleStateMachine.PuzzleState State => levity.StateMachineManager.state;
         public Transform PlayerCamera => levity.StateMachineManager.cameraControl.activeCamera.transform;
         public Transform AnswerCamera => levity.AnswerCameraManager.answerCamera.answerCameraCamera.transform;
@@ -51,11 +73,14 @@ namespace Tests
                 Vector3 target = Quaternion.Inverse(PlayerCamera.rotation) * AnswerCamera.position;
                 float yaw = (float)Math.Atan2(-target.x, -target.z) * Mathf.Rad2Deg;
                 float pitch = (float)Math.Atan2(target.y, -target.z) * Mathf.Rad2Deg;
-                Player.Swipe(Mathf.Clamp(-2 * yaw, -90, 90), Mathf.Clamp(-2 * pitch, -90, 90), 1);
+                Player.Swipe(Mathf.Clamp(2 * yaw, -90, 90), Mathf.Clamp(-2 * pitch, -90, 90), 1);
             }
             Vector3 up = Quaternion.Inverse(PlayerCamera.rotation) * (AnswerCamera.rotation * Vector3.up);
             int roll = (int)Math.Round(Math.Atan2(-up.x, up.y) * Mathf.Rad2Deg);
-            if (roll != 0) Player.Key(roll > 0 ? KeyCode.A : KeyCode.D, Math.Abs(roll));
+            for (int i = 0; i < Math.Abs(roll) && State == PuzzleStateMachine.PuzzleState.Playing; i++)
+            {
+                Player.Key(roll > 0 ? KeyCode.A : KeyCode.D, 1);
+            }
         }
     }
 }
