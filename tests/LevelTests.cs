@@ -29,10 +29,10 @@ namespace Tests
                 {
                     Assert.Contains(screen, p => p.z < front + 1 && ScreenGap(p, back) < 0.5f);
                 }
-                DepthFader fader = part.GetComponent<DepthFader>();
-                Assert.Same(game.PlayerCamera, fader.activeCamera.transform);
-                Assert.Same(answer, fader.answerCamera);
             }
+            DepthFader fader = shape.GetComponentsInChildren<DepthFader>().Single();
+            Assert.Same(game.PlayerCamera, fader.activeCamera.transform);
+            Assert.Same(answer, fader.answerCamera);
 
             HintUiController hints = game.Ui.hintUiController;
             Assert.Equal(2, game.Ui.GetComponentsInChildren<RawImage>().Count(image => image.name == "HintImage(Clone)"));
