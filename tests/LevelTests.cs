@@ -129,6 +129,26 @@ namespace Tests
         }
 
         [Fact]
+        public void ProgressIsSavedTheStartLevelLeadsBackToItAndTheHighestLevelOnlyRises()
+        {
+            using var game = new Game(() => PlayerPrefs.SetInt("currentLevel", 3));
+            Player.Frames(1);
+            Assert.Equal(0, game.levity.Profile.currentLevel);
+            game.SolvePart();
+            Player.Frames(2);
+            Assert.Equal(3, game.levity.Profile.currentLevel);
+            Assert.Equal(3, PlayerPrefs.GetInt("currentLevel"));
+
+            Profile profile = game.levity.Profile;
+            profile.highestLevelReached = 4;
+            profile.highestLevelReached = 2;
+            Assert.Equal(4, profile.highestLevelReached);
+            profile.currentLevel = 42;
+            Assert.Equal(0, game.levity.LevelManager.GetCurrentLevel().levelId);
+            Assert.Equal(0, profile.currentLevel);
+        }
+
+        [Fact]
         public void AMissingLevelPrefabFallsBackToTheStartLevel()
         {
             using var game = new Game();
