@@ -13,7 +13,7 @@ namespace DallaVo.Hierarchy {
     public class Initialiser : DallaVo.UnityBehaviour, IInitialiser, INotifier, INotificationListenerSimple {
         private readonly List<BaseManager> managers = new List<BaseManager>();
         private readonly Dictionary<UpdateType, List<UpdateDelegate>> updates = new Dictionary<UpdateType, List<UpdateDelegate>>();
-        private readonly List<KeyValuePair<Type, KeyValuePair<INotificationListener, Action<INotification>>>> listeners = new List<KeyValuePair<Type, KeyValuePair<INotificationListener, Action<INotification>>>>();
+        private readonly List<(Type type, INotificationListener listener, Action<INotification> action)> listeners = new List<(Type, INotificationListener, Action<INotification>)>();
 
         private void Awake() {
             OnInitialise();
@@ -88,17 +88,16 @@ namespace DallaVo.Hierarchy {
         // ------------------------------------------- Notifications ---------------------------------
 
         public void Listen<TNotification>(INotificationListener listener, Action<TNotification> action) where TNotification : INotification {
-            listeners.Add(new KeyValuePair<Type, KeyValuePair<INotificationListener, Action<INotification>>>(typeof(TNotification),
-                new KeyValuePair<INotificationListener, Action<INotification>>(listener, notification => action((TNotification)notification))));
+            listeners.Add((typeof(TNotification), listener, notification => action((TNotification)notification)));
         }
 
         public void StopListener(INotificationListener listener) {
-            listeners.RemoveAll(entry => entry.Value.Key == listener);
+            listeners.RemoveAll(entry => entry.listener == listener);
         }
 
         public void Trigger(INotification notification) {
-            foreach (var entry in listeners.Where(entry => entry.Key == notification.GetType()).ToList()) {
-                entry.Value.Value(notification);
+            foreach (var entry in listeners.Where(entry => entry.type == notification.GetType()).ToList()) {
+                entry.action(notification);
             }
         }
     }
