@@ -1,4 +1,5 @@
-// Stands in for Unity's analytics service: prints each event and keeps it in sentEvents.
+// Stands in for Unity's analytics service (prints each event and keeps it in sentEvents) and for the
+// social platform interfaces that the framework's signatures name.
 using System;
 using System.Collections.Generic;
 using System.Linq;
