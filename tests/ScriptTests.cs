@@ -14,9 +14,6 @@ namespace Tests
 
         public void Dispose() => Host.Reset();
 
-        private static void Set(object target, string field, object value) =>
-            target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
-
         private static GameObject Cube(string name, Vector3 position)
         {
             var cube = new GameObject(name);
@@ -39,9 +36,9 @@ namespace Tests
             foreach (GameObject part in parts) part.transform.SetParent(shape.transform);
             Vector3[] seen = parts.Select(p => answer.WorldToScreenPoint(p.transform.position)).ToArray();
             Splitter splitter = new GameObject("splitter").AddComponent<Splitter>();
-            Set(splitter, "answerCamera", answer);
-            Set(splitter, "partList", parts);
-            Set(splitter, "debrisCount", 6);
+            Prefabs.Set(splitter, "answerCamera", answer);
+            Prefabs.Set(splitter, "partList", parts);
+            Prefabs.Set(splitter, "debrisCount", 6);
 
             Random.InitState(7);
             Player.Frames(1);
@@ -69,8 +66,8 @@ namespace Tests
         {
             MonitorForCompletion monitor = new GameObject("monitor").AddComponent<MonitorForCompletion>();
             Transform answer = new GameObject("answer").transform, view = new GameObject("view").transform;
-            Set(monitor, "answerCamera", answer);
-            Set(monitor, "viewCamera", view);
+            Prefabs.Set(monitor, "answerCamera", answer);
+            Prefabs.Set(monitor, "viewCamera", view);
             answer.position = new Vector3(0, 0, -10);
             view.position = new Vector3(10, 0, 0);
             Assert.True(monitor.Complete);
