@@ -189,7 +189,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public bool activeSelf { get; internal set; } = true;
         public bool activeInHierarchy => !destroyed && !isAsset && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public GameObject gameObject => this;
 
         public void SetActive(bool value)
         {

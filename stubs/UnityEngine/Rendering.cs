@@ -83,7 +83,6 @@ namespace UnityEngine
         public float GetFloat(string property) => floats.TryGetValue(property, out float value) ? value : 0;
         public void SetInt(string property, int value) => SetFloat(property, value);
         public void SetTexture(string property, Texture texture) => textures[property] = texture;
-        public Texture GetTexture(string property) => textures.TryGetValue(property, out Texture texture) ? texture : null;
         internal override Object CloneObject() => new Material(this);
     }
 
@@ -137,8 +136,6 @@ namespace UnityEngine
     {
         public Material sharedMaterial;
         [NonSerialized] private bool ownsMaterial;
-        public bool enabled = true;
-
         // Reading material gives this renderer its own copy the first time.
         public Material material
         {
@@ -169,13 +166,7 @@ namespace UnityEngine
 
     public class Animation : Behaviour
     {
-        public bool isPlaying { get; private set; }
-
-        public bool Play()
-        {
-            isPlaying = true;
-            return true;
-        }
+        public bool Play() => true;
     }
 
     public class AudioSource : Behaviour
