@@ -1,5 +1,5 @@
-// The host's start: builds the prefabs, creates the LevityInitialiser that starts the game, then
-// runs the typed commands, one a line, in 1/60 s frames.
+// The host's start: names the file that keeps PlayerPrefs, builds the prefabs, creates the
+// LevityInitialiser that starts the game, then runs the typed commands, one a line, in 1/60 s frames.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -10,6 +10,7 @@ namespace Example
     {
         public static void Main()
         {
+            Host.playerPrefsPath = System.IO.Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
             Prefabs.RegisterAll();
             new GameObject("Levity").AddComponent<LevityInitialiser>();
             string line;

@@ -382,6 +382,9 @@ namespace UnityEngine
         internal static readonly List<Object> pendingDestroy = new List<Object>();
         private static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 
+        // The file that keeps PlayerPrefs between runs; with none named they stay in memory.
+        public static string playerPrefsPath { get => PlayerPrefs.path; set => PlayerPrefs.Open(value); }
+
         // A registered prefab is an asset: it leaves the scene, is never updated and is not found.
         public static void RegisterPrefab(GameObject prefab)
         {

@@ -31,10 +31,28 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         private static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+        internal static string path;
         public static bool HasKey(string key) => ints.ContainsKey(key);
         public static int GetInt(string key, int defaultValue = 0) => ints.TryGetValue(key, out int value) ? value : defaultValue;
-        public static void SetInt(string key, int value) => ints[key] = value;
-        public static void DeleteAll() => ints.Clear();
+        public static void SetInt(string key, int value) { ints[key] = value; Save(); }
+        public static void DeleteAll() { ints.Clear(); Save(); }
+
+        // Reads the file the host names, one "key=value" a line; each change then writes it whole.
+        internal static void Open(string file)
+        {
+            path = file;
+            if (!System.IO.File.Exists(path)) return;
+            foreach (string line in System.IO.File.ReadAllLines(path))
+            {
+                int split = line.LastIndexOf('=');
+                ints[line.Substring(0, split)] = int.Parse(line.Substring(split + 1));
+            }
+        }
+
+        private static void Save()
+        {
+            if (path != null) System.IO.File.WriteAllLines(path, ints.Select(pair => pair.Key + "=" + pair.Value));
+        }
     }
 
     public enum KeyCode { None = 0, A = 97, D = 100 }
