@@ -269,6 +269,14 @@ namespace UnityEngine
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
+
+        // A component's shared asset, copied for it alone the first time it asks for its own.
+        internal static T Own<T>(ref T shared, ref bool owns) where T : Object
+        {
+            if (!owns && shared != null) shared = Instantiate(shared);
+            owns = true;
+            return shared;
+        }
     }
 
     public class Transform : Component

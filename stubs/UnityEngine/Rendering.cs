@@ -120,16 +120,7 @@ namespace UnityEngine
         [NonSerialized] private bool ownsMesh;
 
         // Reading mesh gives this filter its own copy the first time.
-        public Mesh mesh
-        {
-            get
-            {
-                if (!ownsMesh && sharedMesh != null) sharedMesh = Instantiate(sharedMesh);
-                ownsMesh = true;
-                return sharedMesh;
-            }
-            set { sharedMesh = value; ownsMesh = true; }
-        }
+        public Mesh mesh { get => Own(ref sharedMesh, ref ownsMesh); set { sharedMesh = value; ownsMesh = true; } }
     }
 
     public class Renderer : Component
@@ -137,16 +128,7 @@ namespace UnityEngine
         public Material sharedMaterial;
         [NonSerialized] private bool ownsMaterial;
         // Reading material gives this renderer its own copy the first time.
-        public Material material
-        {
-            get
-            {
-                if (!ownsMaterial && sharedMaterial != null) sharedMaterial = Instantiate(sharedMaterial);
-                ownsMaterial = true;
-                return sharedMaterial;
-            }
-            set { sharedMaterial = value; ownsMaterial = true; }
-        }
+        public Material material { get => Own(ref sharedMaterial, ref ownsMaterial); set { sharedMaterial = value; ownsMaterial = true; } }
 
         // The world-space box around the mesh as it is placed now.
         public Bounds bounds
