@@ -70,6 +70,11 @@ public class UiController : ManagedBehaviour<LevityUiManager>
         menuCanvas.interactable = true;
         menuCanvasAlphaTarget = 1;
         pauseCanvasAlphaTarget = 0;
+        pauseCanvas.interactable = false;
+        pauseCanvas.blocksRaycasts = false;
+        settingsAlphaTarget = 0;
+        settingsCanvas.interactable = false;
+        settingsCanvas.blocksRaycasts = false;
     }
     public void Resume()
     {
@@ -105,6 +110,11 @@ public class UiController : ManagedBehaviour<LevityUiManager>
     }
     public void OpenGame()
     {
+        // A game started from a menu opened over the pause screen ends the pause too.
+        if (paused)
+        {
+            Resume();
+        }
         menuCanvas.interactable = false;
         hintCanvas.interactable = true;
         inGameCanvas.interactable = true;

@@ -64,9 +64,25 @@ namespace Tests
             Player.Swipe(40, 0, 1);
             Assert.NotEqual(position, game.PlayerCamera.position);
 
+            // Once the level change's countdown has closed the pause menu, pause again.
+            Player.Frames(120);
             Player.Click("PauseButton");
             Assert.Equal("clicked SettingsButton", Player.Click("SettingsButton"));
             Assert.True(Canvas(game, "settingsCanvas").interactable);
+
+            // The menu opened from there leaves neither overlay in the way, and starting the game
+            // from it resumes play.
+            Assert.Equal("clicked MenuButton", Player.Click("MenuButton"));
+            Assert.Equal("PauseCloseButton is not interactable", Player.Click("PauseCloseButton"));
+            Assert.Equal("MuteButton is not interactable", Player.Click("MuteButton"));
+            Assert.False(Canvas(game, "pauseCanvas").blocksRaycasts || Canvas(game, "settingsCanvas").blocksRaycasts);
+            Player.Click("StartButton");
+            game.RunUntil(() => game.State == PuzzleStateMachine.PuzzleState.LoadingShape, 300);
+            game.RunUntil(() => game.State == PuzzleStateMachine.PuzzleState.Playing);
+            Assert.False(game.Ui.paused);
+            position = game.PlayerCamera.position;
+            Player.Swipe(40, 0, 1);
+            Assert.NotEqual(position, game.PlayerCamera.position);
         }
 
         [Fact]
