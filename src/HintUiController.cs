@@ -81,11 +81,11 @@ public class HintUiController : MonoBehaviour
                 // Level id 0 skips both completion animations, but the active image still toggles.
                 if (this.levelManager.GetCurrentLevel().levelId != 0)
                 {
-                    this.completionAnimation = this.completeImage.GetComponent<Animation>();
+                    this.completionAnimation = rawImage.GetComponent<Animation>();
                     this.completionAnimation.Play();
-                    // The glow animation is taken from the first child of the complete image, so
-                    // that child must exist and carry an Animation.
-                    this.completionAnimationGlow = this.completeImage.gameObject.transform.GetChild(0).GetComponent<Animation>();
+                    // The glow animation is taken from the first child of the active part's
+                    // completion image, so that child must exist and carry an Animation.
+                    this.completionAnimationGlow = rawImage.gameObject.transform.GetChild(0).GetComponent<Animation>();
                     this.completionAnimationGlow.Play();
                 }
 
@@ -113,7 +113,7 @@ public class HintUiController : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call allocates a new 1024x1024 texture; nothing here releases them.
+    /// Each call allocates a new 1024x1024 texture; DestroyImage releases it with its image.
     /// </summary>
     private RenderTexture CreateRenderTexture()
     {
@@ -241,6 +241,8 @@ public class HintUiController : MonoBehaviour
         this.hintImage.gameObject.SetActive(true);
 
         this.hintImages = new List<RawImage>();
+        // The previous level's completion images stay shown until this next level is rendered.
+        this.completeImages.ForEach(this.DestroyImage);
         this.completeImages = new List<RawImage>();
 
         for (int i = 0; i < this.shapeController.shape.puzzleCount; i++)
@@ -270,9 +272,6 @@ public class HintUiController : MonoBehaviour
 
             this.hintImages.Add(hintImage);
             this.completeImages.Add(completeImage);
-            // The field is replaced by the newest copy, so after the loop it points at the last
-            // part's completion image, and later copies use it as their template.
-            this.completeImage = completeImage;
 
             this.shapeController.shape.EnableAllPuzzleParts();
         }
@@ -281,17 +280,28 @@ public class HintUiController : MonoBehaviour
     }
 
     /// <summary>
-    /// Only hint images are destroyed here; the completion list is replaced on the next
+    /// Only hint images are destroyed here; the completion images are destroyed on the next
     /// RenderWithShader.
     /// </summary>
     public void ResetLevityLevel()
     {
         foreach (var image in this.hintImages)
         {
-            Destroy(image.gameObject);
+            this.DestroyImage(image);
         }
 
         this.hintImages.Clear();
+    }
+
+    /// <summary>
+    /// Destroys a rendered image with its material copy and both of its render textures.
+    /// </summary>
+    private void DestroyImage(RawImage image)
+    {
+        Destroy(image.material.GetTexture("_AlphaTex"));
+        Destroy(image.texture);
+        Destroy(image.material);
+        Destroy(image.gameObject);
     }
 
     /// <summary>

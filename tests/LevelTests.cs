@@ -111,6 +111,7 @@ namespace Tests
             using var game = Game.AtLevel(1);
             DataStorageLevel level = game.levity.LevelManager.GetCurrentLevel();
             Assert.Equal(1f, Game.Field<float>(game.Ui, "ftueCanvasAlphaTarget"));
+            RawImage hint = Game.Field<List<RawImage>>(game.Ui.hintUiController, "hintImages")[0];
             game.SolvePart();
             Player.Frames(2);
             Assert.True(level.completed);
@@ -121,11 +122,13 @@ namespace Tests
             Assert.Equal(0f, Game.Field<float>(game.Ui, "ftueCanvasAlphaTarget"));
             RawImage complete = Game.Field<List<RawImage>>(game.Ui.hintUiController, "completeImages")[0];
             Assert.True(complete.gameObject.activeSelf);
+            Assert.True(hint == null && hint.texture == null && hint.material == null);
 
             Assert.Equal("clicked NextLevelButton", Player.Click("NextLevelButton"));
             Assert.False(complete.gameObject.activeSelf);
             Player.Frames(1);
             Assert.Equal("Level2(Clone)", game.levity.ShapeManager.shape.name);
+            Assert.True(complete == null && complete.texture == null && complete.material.GetTexture("_AlphaTex") == null);
         }
 
         [Fact]

@@ -83,6 +83,7 @@ namespace UnityEngine
         public float GetFloat(string property) => floats.TryGetValue(property, out float value) ? value : 0;
         public void SetInt(string property, int value) => SetFloat(property, value);
         public void SetTexture(string property, Texture texture) => textures[property] = texture;
+        public Texture GetTexture(string property) => textures.TryGetValue(property, out Texture texture) ? texture : null;
         internal override Object CloneObject() => new Material(this);
     }
 
