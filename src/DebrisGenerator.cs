@@ -179,6 +179,9 @@ public class DebrisGenerator : Manager
         // cycled across the pieces.
         int wedgeCount = 6;
 
+        // Each pass tests its pieces only against one another, not against earlier passes.
+        this.debrisBoundList.Clear();
+
         // position debris and interpolate to new position
         foreach (Transform part in this.debrisList)
         {

@@ -100,6 +100,7 @@ namespace Tests
             Assert.All(game.levity.ShapeManager.shape.partList, part => Assert.Equal(part.parent.name == "part1", part.gameObject.activeSelf));
 
             game.SolvePart();
+            Assert.Equal(5, Game.Field<List<Bounds>>(game.levity.DebrisManager, "debrisBoundList").Count);
             Player.Frames(2);
             Assert.Equal(PuzzleStateMachine.PuzzleState.InMenus, game.State);
             Assert.True(Game.Field<CanvasGroup>(game.Ui, "menuCanvas").interactable);
