@@ -143,12 +143,13 @@ public class UiController : ManagedBehaviour<LevityUiManager>
         if (canAlphaShapes)
         {
             // Shapes are faded only while this flag is set. Pause and Resume set it again, and it
-            // clears once the last part checked reaches its target.
+            // clears once every part has reached its target.
             AlphaShapes(shapeAlphaTarget);
         }
     }
     void AlphaShapes(float alpha)
     {
+        canAlphaShapes = false;
         foreach (Transform part in DebrisGenerator.debrisList)
         {
             if (part != null)
@@ -173,15 +174,10 @@ public class UiController : ManagedBehaviour<LevityUiManager>
         // exactly.
         if (Mathf.Abs(meshRenderer.material.color.a - alpha) > 0.005f)
         {
-            // canAlphaShapes ends up reflecting only the last part visited this frame, so an
-            // earlier part still fading can be skipped once a later one has settled.
+            // Any part still fading keeps the fade going for the next frame.
             canAlphaShapes = true;
             float fromAlpha = Mathf.Lerp(meshRenderer.material.color.a, alpha, Time.deltaTime * 4f);
             meshRenderer.material.color = new Color(meshRenderer.material.color.r, meshRenderer.material.color.g, meshRenderer.material.color.b, fromAlpha);
-        }
-        else
-        {
-            canAlphaShapes = false;
         }
     }
     void UpdateAlphas(float alphaAmount, Material material)

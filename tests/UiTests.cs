@@ -168,6 +168,8 @@ namespace Tests
             using var game = Game.AtLevel(1);
             CanvasGroup pause = Canvas(game, "pauseCanvas");
             Material part = game.levity.ShapeManager.shape.partList[0].GetComponent<MeshRenderer>().material;
+            // The last part starts nearer the pause alpha, as one a depth fader has dimmed would.
+            game.levity.ShapeManager.shape.partList[^1].GetComponent<MeshRenderer>().material.color = new Color(1, 1, 1, 0.25f);
             Player.Click("PauseButton");
             float previous = pause.alpha;
             for (int i = 0; i < 60; i++)
