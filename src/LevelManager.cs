@@ -84,7 +84,7 @@ public class LevelManager : Manager
             if (enableImage)
             {
                 // Analytics - Complete Image
-                this.Trigger(new NotificationLevelComplete(this.GetCurrentLevel().levelId - 1, this.timeTakenForCurrentLevel, 10));
+                this.Trigger(new NotificationLevelComplete(this.currentLevel - 1, this.timeTakenForCurrentLevel, 10));
             }
         }
 

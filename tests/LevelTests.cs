@@ -104,6 +104,7 @@ namespace Tests
             Player.Frames(2);
             Assert.Equal(PuzzleStateMachine.PuzzleState.InMenus, game.State);
             Assert.True(Game.Field<CanvasGroup>(game.Ui, "menuCanvas").interactable);
+            Assert.Equal(4, UnityEngine.Analytics.Analytics.sentEvents.Single(e => e.name == "levelComplete").data["level"]);
         }
 
         [Fact]
