@@ -240,6 +240,8 @@ public class HintUiController : MonoBehaviour
         // hidden again at the end.
         this.hintImage.gameObject.SetActive(true);
 
+        // Hint images left by a level rendered again without a reset go too.
+        this.hintImages?.ForEach(this.DestroyImage);
         this.hintImages = new List<RawImage>();
         // The previous level's completion images stay shown until this next level is rendered.
         this.completeImages.ForEach(this.DestroyImage);

@@ -49,6 +49,9 @@ public class ShapeController : Manager
 
     public GameObject LoadPrefab(bool loadMenu)
     {
+        // A level loaded again without a reset, as when the game starts from the menu, replaces
+        // its earlier copy.
+        ResetLevityLevel();
 
         GameObject go = LoadLevelPrefab(loadMenu);
 

@@ -27,6 +27,10 @@ namespace Tests
             game.RunUntil(() => game.State == PuzzleStateMachine.PuzzleState.LoadingShape, 300);
             Assert.True(levelText.color.a >= 0.9f);
             Assert.Equal(0, Canvas(game, "hintCanvas").alpha);
+            // The start level loaded again replaces its first copy and hint.
+            Player.Frames(1);
+            Assert.Single(game.levity.AnswerCameraManager.answerCamera.GetComponentsInChildren<Similarity.Shape>());
+            Assert.Single(game.Ui.GetComponentsInChildren<RawImage>(), image => image.name == "HintImage(Clone)");
 
             Assert.Equal("clicked MenuButton", Player.Click("MenuButton"));
             Assert.True(Canvas(game, "menuCanvas").interactable);
