@@ -101,7 +101,11 @@ public class LevelManager : Manager
         // decrement level
         this.currentLevel--;
 
-        DallaVo.Utilities.PlayerPreferences.SetInt("previousLevel", this.currentLevel);
+        // Level 0 returns to the saved level, so it is never saved as that level itself.
+        if (this.currentLevel > 0)
+        {
+            DallaVo.Utilities.PlayerPreferences.SetInt("previousLevel", this.currentLevel);
+        }
 
         this.ResetLevityLevel();
 

@@ -144,6 +144,18 @@ namespace Tests
             Assert.Equal(3, game.levity.Profile.currentLevel);
             Assert.Equal(3, PlayerPrefs.GetInt("currentLevel"));
 
+            // Taps within one frame step back past level 1 onto the start level, which still leads
+            // on to a level above it.
+            Player.Click("NextLevelButton");
+            game.RunUntil(() => game.State == PuzzleStateMachine.PuzzleState.Playing);
+            Player.Click("PauseButton");
+            for (int i = 0; i < 3; i++) Player.Click("PausePreviousButton");
+            Player.Click("PauseCloseButton");
+            Assert.Equal(0, game.levity.Profile.currentLevel);
+            game.SolvePart();
+            Player.Frames(2);
+            Assert.Equal(1, game.levity.Profile.currentLevel);
+
             Profile profile = game.levity.Profile;
             profile.highestLevelReached = 4;
             profile.highestLevelReached = 2;
