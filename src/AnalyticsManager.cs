@@ -1,6 +1,6 @@
 using DallaVo;
 using DallaVo.Analytics;
-using DallaVo.Collections.Generic;
+using System.Collections.Generic;
 
 /// <summary>
 /// Sends each completed level to the analytics service as a custom event.

@@ -19,7 +19,7 @@ namespace Tests
         {
             Host.Reset();
             var analytics = new UnityAnalyticsController();
-            var eventData = new DallaVo.Collections.Generic.Dictionary<string, object>();
+            var eventData = new Dictionary<string, object>();
             eventData["Player Id"] = "p1";
             eventData["score"] = 3;
             analytics.LogCustomEvent("won", eventData);

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using DallaVo;
-using DallaVo.Linq;
+using System.Linq;
 using UnityEngine;
 
 namespace Similarity

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DallaVo;
-using DallaVo.Collections.Generic;
 
 namespace DallaVo.Analytics {
     /// <summary>
@@ -10,7 +9,7 @@ namespace DallaVo.Analytics {
         //  Associates a player Id with local events.
         void SetPlayerId(string id);
         //  Log a custom event.
-        void LogCustomEvent(string eventName, DallaVo.Collections.Generic.Dictionary<string, object> eventData);
+        void LogCustomEvent(string eventName, Dictionary<string, object> eventData);
         //  Log a In App Purchase transaction.
         void LogTransaction(string productId, decimal price, string currency, string receipt, string signature);
     }

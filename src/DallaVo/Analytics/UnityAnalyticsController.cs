@@ -1,4 +1,4 @@
-using DallaVo.Collections.Generic;
+using System.Collections.Generic;
 
 namespace DallaVo.Analytics
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Reflection;
 
-using DallaVo.Collections.Generic;
+using System.Collections.Generic;
 
 namespace DallaVo.Reflection
 {
@@ -9,10 +9,6 @@ namespace DallaVo.Reflection
 	{
 		Type objectType { get; }
 
-		/// <summary>
-		/// IEnumerable here resolves to DallaVo.Collections.Generic, not
-		/// System.Collections.Generic.
-		/// </summary>
 		IEnumerable<FieldInfo> fields { get; }
 
 		IEnumerable<PropertyInfo> properties { get; }
