@@ -42,9 +42,9 @@ public class PartTransform
          * to radians, combined into a unit direction and then scaled by the distance.
          */ 
 
-        float zInRadians = angleFromOriginZ * 0.017453292f;
+        float zInRadians = angleFromOriginZ * Mathf.Deg2Rad;
         // The X angle takes no part in the position.
-        float yInRadians = angleFromOriginY * 0.017453292f;
+        float yInRadians = angleFromOriginY * Mathf.Deg2Rad;
 
         float horizontalCo = Mathf.Sin(zInRadians) * Mathf.Cos(yInRadians) * distanceFromOrigin;
         float verticalCo = Mathf.Sin(zInRadians) * Mathf.Sin(yInRadians) * distanceFromOrigin;
@@ -102,6 +102,6 @@ public class PartTransform
         float theta = Mathf.Abs(opposite/adjacent);
         float phi = Mathf.Atan(theta);
 
-        return 57.29578f * phi;
+        return Mathf.Rad2Deg * phi;
     }
 }
