@@ -112,8 +112,7 @@ public class DebrisGenerator : Manager
         keyframes[3] = curveMaximum2;
         Keyframe curveMax = new Keyframe(largestScale, 1);
         keyframes[4] = curveMax;
-        var scaleCurve = new AnimationCurve(keyframes);
-        return scaleCurve;
+        return new AnimationCurve(keyframes);
     }
 
     /// <summary>
@@ -151,8 +150,6 @@ public class DebrisGenerator : Manager
 
     public void InterpolateDebrisOut(Action completionAction)
     {
-        int completedCount = 0;
-
         foreach (Transform part in this.debrisList)
         {
             // create new PartTransform so we can interpolate

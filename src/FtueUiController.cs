@@ -49,7 +49,6 @@ public class FtueUiController : MonoBehaviour {
 	}
 
 	private string FindCorrectText() {
-		string text = string.Empty;
 		// A missing shape outranks every level check.
 		if (this.shape == null) {
 			return tapText;
@@ -68,7 +67,7 @@ public class FtueUiController : MonoBehaviour {
 			return freeText;
 		}
 		// Levels other than 1 to 3 get an empty string, which clears the label.
-		return text;
+		return string.Empty;
 	}
 
 	private void CloseFtue() {

@@ -118,8 +118,7 @@ public class HintUiController : MonoBehaviour
     private RenderTexture CreateRenderTexture()
     {
         RenderTextureDescriptor descriptor = new RenderTextureDescriptor(1024, 1024);
-        RenderTexture renderTexture = new RenderTexture(descriptor);
-        return renderTexture;
+        return new RenderTexture(descriptor);
     }
 
     /// <summary>

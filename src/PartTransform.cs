@@ -79,10 +79,7 @@ public class PartTransform
         // instead of bunching them near the centre. With maxDistance 10, a draw of 25 gives
         // distance 5.
         float randomPoint = Random.Range(0.0f, hypotenuse);
-        float adjustedPointRoot = Mathf.Sqrt(randomPoint);
-
-
-        distanceFromOrigin = adjustedPointRoot;
+        distanceFromOrigin = Mathf.Sqrt(randomPoint);
         rollAmount = Random.Range(0, 360);
     }
 

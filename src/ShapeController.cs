@@ -40,9 +40,7 @@ public class ShapeController : Manager
 
         levelPrefabToLoad = LevelManager.GetCurrentLevel().prefabName;
 
-        GameObject go = Resources.Load<GameObject>(levelPrefabToLoad);
-
-        return go;
+        return Resources.Load<GameObject>(levelPrefabToLoad);
             
     }
 
@@ -63,7 +61,7 @@ public class ShapeController : Manager
             go = LoadLevelPrefab(loadMenu);
         }
 
-        prefabInstance = GameObject.Instantiate(go) as GameObject;
+        prefabInstance = GameObject.Instantiate(go);
 
         prefabInstance.transform.parent = answerCamera.transform.parent;
         // Placed 50 units forward under the answer camera's parent.
@@ -77,12 +75,9 @@ public class ShapeController : Manager
         shape.levelManager = LevelManager;
 
 
-        DepthFader[] faders;
-        faders = prefabInstance.GetComponentsInChildren<DepthFader>();
+        DepthFader[] faders = prefabInstance.GetComponentsInChildren<DepthFader>();
 
-        ShiftExtrusionToPerspective[] perspectives;
-
-		perspectives = prefabInstance.GetComponentsInChildren<ShiftExtrusionToPerspective>();
+        ShiftExtrusionToPerspective[] perspectives = prefabInstance.GetComponentsInChildren<ShiftExtrusionToPerspective>();
 
         
         foreach (DepthFader fader in faders)
@@ -138,7 +133,7 @@ public class ShapeController : Manager
 
     private void CopyAnswer()
     {
-        GameObject copy = GameObject.Instantiate(shape.gameObject) as GameObject;
+        GameObject copy = GameObject.Instantiate(shape.gameObject);
 
         copy.transform.parent = transform;
         copy.transform.localPosition = Vector3.zero;

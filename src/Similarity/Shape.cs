@@ -217,9 +217,7 @@ namespace Similarity
             Keyframe farKey = new Keyframe(furthestZPosition, 1);
             frames[6] = farKey;
 
-            AnimationCurve curve = new AnimationCurve(frames);
-
-            return curve;
+            return new AnimationCurve(frames);
         }
 
         private float GetRandomDistrbutionDepth (float originZ, float partSize, float averageSize)
@@ -230,8 +228,7 @@ namespace Similarity
 
             AnimationCurve curve = CreateDepthCurve(nearest, furthest, originZ);
             this.curve = curve;
-            float val = RandomDistributionHelper.FindAValidValue(curve, furthest, nearest);
-            return val;
+            return RandomDistributionHelper.FindAValidValue(curve, furthest, nearest);
             
         }
 
