@@ -22,7 +22,7 @@ public class InGameUiController : MonoBehaviour
     private void Start()
     {
         this.pauseButton.onClick.AddListener(this.PauseGame);
-        this.feedBackButton.onClick.AddListener(this.OpenEmail);
+        this.feedBackButton.onClick.AddListener(this.OpenFeedback);
     }
 
     // Update is called once per frame
@@ -32,10 +32,7 @@ public class InGameUiController : MonoBehaviour
         this.feedBackButton.gameObject.SetActive(!this.LevelManager.GetCurrentLevel().doNotDisplayInGameUi);
     }
 
-    /// <summary>
-    /// Opens the store page, not an email client, despite the method name.
-    /// </summary>
-    private void OpenEmail()
+    private void OpenFeedback()
     {
         Application.OpenURL(feedbackURL);
     }

@@ -51,20 +51,20 @@ public class Splitter : MonoBehaviour {
 		Vector3 maxScreenPosition = answerCamera.WorldToScreenPoint(bounds.max);
 		// Together with min and max, these points are all eight box corners. A box that spans the
 		// screen with every corner off it still reads as hidden.
-		Vector3 emp1 = answerCamera.WorldToScreenPoint(new Vector3(bounds.min.x, bounds.min.y, bounds.max.z));
-		Vector3 emp2 = answerCamera.WorldToScreenPoint(new Vector3(bounds.min.x, bounds.max.y, bounds.min.z));
-		Vector3 emp3 = answerCamera.WorldToScreenPoint(new Vector3(bounds.max.x, bounds.min.y, bounds.min.z));
-		Vector3 emp4 = answerCamera.WorldToScreenPoint(new Vector3(bounds.min.x, bounds.max.y, bounds.max.z));
-		Vector3 emp5 = answerCamera.WorldToScreenPoint(new Vector3(bounds.max.x, bounds.min.y, bounds.max.z));
-		Vector3 emp7 = answerCamera.WorldToScreenPoint(new Vector3(bounds.max.x, bounds.max.y, bounds.min.z));
+		Vector3 corner1 = answerCamera.WorldToScreenPoint(new Vector3(bounds.min.x, bounds.min.y, bounds.max.z));
+		Vector3 corner2 = answerCamera.WorldToScreenPoint(new Vector3(bounds.min.x, bounds.max.y, bounds.min.z));
+		Vector3 corner3 = answerCamera.WorldToScreenPoint(new Vector3(bounds.max.x, bounds.min.y, bounds.min.z));
+		Vector3 corner4 = answerCamera.WorldToScreenPoint(new Vector3(bounds.min.x, bounds.max.y, bounds.max.z));
+		Vector3 corner5 = answerCamera.WorldToScreenPoint(new Vector3(bounds.max.x, bounds.min.y, bounds.max.z));
+		Vector3 corner6 = answerCamera.WorldToScreenPoint(new Vector3(bounds.max.x, bounds.max.y, bounds.min.z));
 		return PointOnScreen(minScreenPosition)
 			|| PointOnScreen(maxScreenPosition)
-			|| PointOnScreen(emp1)
-			|| PointOnScreen(emp2)
-			|| PointOnScreen(emp3)
-			|| PointOnScreen(emp4)
-			|| PointOnScreen(emp5)
-			|| PointOnScreen(emp7);
+			|| PointOnScreen(corner1)
+			|| PointOnScreen(corner2)
+			|| PointOnScreen(corner3)
+			|| PointOnScreen(corner4)
+			|| PointOnScreen(corner5)
+			|| PointOnScreen(corner6);
 	}
 
 	private void AddDebris(GameObject originalPart) {
@@ -84,12 +84,12 @@ public class Splitter : MonoBehaviour {
 	}
 
 	private void ShiftPart(GameObject part) {
-		Vector3 sp = answerCamera.WorldToScreenPoint(part.transform.position);
-		float originalDepth = sp.z;
+		Vector3 screenPoint = answerCamera.WorldToScreenPoint(part.transform.position);
+		float originalDepth = screenPoint.z;
 		float newDepth = Random.Range(answerCamera.nearClipPlane, answerCamera.farClipPlane);
 		float scale = GetScale(originalDepth, newDepth);
 		part.transform.localScale *= scale;
-		sp.z = newDepth;
-		part.transform.position = answerCamera.ScreenToWorldPoint(sp);
+		screenPoint.z = newDepth;
+		part.transform.position = answerCamera.ScreenToWorldPoint(screenPoint);
 	}
 }
