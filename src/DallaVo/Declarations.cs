@@ -1,4 +1,4 @@
-// Types that only the signatures of interfaces name, which no job calls: their plainest form.
+// Types that only the signatures of interfaces name, and that nothing calls: their plainest form.
 namespace DallaVo {
     public interface IError {
     }
